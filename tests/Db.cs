@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
+using System.Web;
 using Dot.StreamObject;
+using Ixlelin.Framework.Util;
 using Ixlelin.UserPanel;
 using Mono.Data.Sqlite;
 
@@ -10,7 +13,7 @@ namespace Ixlelin.Tests
 {
     public static class Db
     {
-        public static readonly string DbName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "ixlelin.db");
+        public static readonly string DbName = ZZGeneral.DbName();
 
         public static void Fresh()
         {
@@ -46,6 +49,22 @@ namespace Ixlelin.Tests
             objRows.CommandText = cText;
             objRows.Open();
             return objRows.EOF ? null : objRows.getValue(cColumn);
+        }
+
+        public static string Page(string cQuery, string cAPM_NO = "V0001", string cZZLiveBlock = "DEMO")
+        {
+            StringWriter objWriter = new StringWriter();
+            HttpContext objContext = new HttpContext(new HttpRequest("", "http://127.0.0.1/UID02207B.aspx",
+                "ZZLiveBlock=" + cZZLiveBlock + "&ZZPanels.UID02207A.XAPM_NO=" + cAPM_NO + "&" + cQuery), new HttpResponse(objWriter));
+            HttpContext.Current = objContext;
+            new UID02207BUI().ProcessRequest(objContext);
+            return objWriter.ToString();
+        }
+
+        public static string Field(string cHtml, string cName)
+        {
+            Match objMatch = Regex.Match(cHtml, "name=\"" + Regex.Escape(cName) + "\"[^>]*value=\"([^\"]*)\"");
+            return objMatch.Success ? HttpUtility.HtmlDecode(objMatch.Groups[1].Value) : null;
         }
 
         public static T Run<T>(Func<UID02207BM, T> objWork)

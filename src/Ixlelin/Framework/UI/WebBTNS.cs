@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Dot.StreamObject;
+
+namespace Ixlelin.Framework.UI
+{
+    public class WebBTNS
+    {
+        public List<VContexts> Buttons = new List<VContexts>();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ixlelin.Framework.UI
+{
+    public class WebBrowser
+    {
+        public string UGET_CODE = "";
+        public string Data_Viewer = "";
+        public string ACTIVE_FIELD = "";
+    }
+}
