@@ -8,7 +8,7 @@ namespace Dot.StreamObject
         private Condition _Condition = new Condition();
         private List<string[]> _Orders = new List<string[]>();
         public int Top = 0;
-        public Type EntityType { get; private set; }
+        internal Type EntityType { get; private set; }
 
         public CriteriaRetrieve(Type objEntityType)
         {
