@@ -95,15 +95,12 @@ namespace Ixlelin.Framework.UI
             VIEW_STATUS["PAGES"] = nPages.ToString();
         }
 
-        public void Render(HtmlTextWriter objTextWriter)
+        public void Render(HtmlTextWriter objTextWriter, ZZCaptions objCaptions)
         {
             if (!IsRender)
             {
                 return;
             }
-            ZZCaptions objCaptions = new ZZCaptions();
-            objCaptions.DbName = DbName;
-            objCaptions.LoadCaption();
             objTextWriter.Write("<table class=\"grid\"><tr>");
             foreach (AttributeMapping objColumn in _Wxf.Columns)
             {

@@ -123,7 +123,7 @@ function RefreshData(cUGET_CODE, cMode, cField) {
             _Form.Render(objTextWriter, cStatus);
             if (_Cells != null)
             {
-                _Cells.Render(objTextWriter);
+                _Cells.Render(objTextWriter, objCaptions);
             }
             objTextWriter.Write("</form>" + SCRIPT + "</body></html>");
         }
