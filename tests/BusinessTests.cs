@@ -76,6 +76,17 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
+        public void ALineShowsItsOwnSignAndNotTheAccountsDefault()
+        {
+            UID02207BE oEntity = Db.Run(oLogic => oLogic.AddNew(Line("V0001", "USD", 1, "2100", "D", 10)));
+
+            Assert.Equal("D", oEntity.SIGN_CODE);
+            Assert.Equal("D", Retrieve("FIRST").SIGN_CODE);
+            oEntity.Exceptions.Clear();
+            Assert.Equal("D", Db.Run(oLogic => oLogic.Update(oEntity)).SIGN_CODE);
+        }
+
+        [Fact]
         public void ChangesToAMissingLineOrAPostedVoucherAreRefused()
         {
             Db.Line("V0002-0001", "1100", "D", 10);
@@ -99,6 +110,10 @@ namespace Ixlelin.Tests
 
             Assert.Equal("V0001-0002", Retrieve("FIRST").APM_DT);
             Assert.Equal("S1", Db.Run(oLogic => oLogic.AddNew(Line("V0001", "USD", 1, "1100", "D", 10))).USECURITY_CODE1);
+            UID02207BE oEntity = Line("V0001", "USD", 1, "1100", "D", 99);
+            oEntity.APM_DT = "V0001-0001";
+            Assert.Equal("DataNotFd", Db.Run(oLogic => oLogic.Update(oEntity)).Exceptions[0].Logistic);
+            Assert.Equal("10", Db.Value("SELECT APM_CCY_AMT FROM APMDTLM WHERE APM_DT = 'V0001-0001'", "APM_CCY_AMT"));
         }
     }
 }

@@ -61,6 +61,11 @@ namespace Ixlelin.Tests
             Assert.DoesNotContain("<td>V0001-0001</td>", cHtml);
             Assert.Equal("ZZLOOKUP_ANY_COLUMN", Db.Field(cHtml, "ZZPanels.UID02207B.column"));
 
+            cHtml = Db.Page(POST + "ZZEventArgs=RETRIEVE:LOOKUP&Txt_Quick_Field=&Txt_Quick_Lookup=V0001-0002");
+
+            Assert.Equal("V0001-0002", Db.Field(cHtml, "Txt_APMDTLM_APM_DT"));
+            Assert.Equal("", Db.Field(cHtml, "ZZPanels.UID02207B.column"));
+
             Db.Exec("INSERT INTO ZZSETTING VALUES ('ZZLOOKUP_ANY_COLUMN', 'NO')");
             cHtml = Db.Page(POST + "ZZEventArgs=RETRIEVE:LOOKUP&Txt_Quick_Field=APMDTLM.ACC_CODE&Txt_Quick_Lookup=1100");
 
@@ -119,6 +124,12 @@ namespace Ixlelin.Tests
             Assert.Contains("<li>APM_CCY_AMT: DataMiss, Validate</li>", cHtml);
             Assert.Equal("ADDNEW", Db.Field(cHtml, "ZZVIEW_STATUS_CODE"));
             Assert.Equal("3", Db.Value("SELECT COUNT(*) AS N FROM APMDTLM WHERE APM_NO = 'V0001'", "N"));
+
+            Db.Exec("DROP TABLE APMHDTM");
+            cHtml = Line("ADDNEW", "VIEW", "ZZVIEW_STATUS_CODE=ADDNEW&Txt_APMDTLM_APM_CCY_AMT=50");
+
+            Assert.Contains("no such table: APMHDTM</li>", cHtml);
+            Assert.Equal("ADDNEW", Db.Field(cHtml, "ZZVIEW_STATUS_CODE"));
         }
 
         [Fact]

@@ -549,7 +549,7 @@ namespace Ixlelin.UserPanel
                             {
                                 _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                 _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                _Entity.SIGN_CODE = ACCDTBM.SIGN_CODE;
+                                _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                             }
                             else
@@ -690,7 +690,7 @@ namespace Ixlelin.UserPanel
                                 {
                                     _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                     _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                    _Entity.SIGN_CODE = ACCDTBM.SIGN_CODE;
+                                    _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                                 }
                                 else
@@ -756,6 +756,7 @@ namespace Ixlelin.UserPanel
 	       objRetrieveEntity = new Dot.StreamObject.CriteriaRetrieve(typeof(Ixlelin.Entity.APMDTLMEntity));
                objCondition = objRetrieveEntity.NewCondition();
                objCondition.Equals("APM_DT", _Entity.APM_DT);
+               _DataPermission.TABLE_NAME = "APMDTLM";
                _DataPermission.UpdateCondition(objCondition);
 
                Dot.StreamObject.EntityObject cEntityObject = base.Trans.RetrieveEntity(objRetrieveEntity);
@@ -799,7 +800,7 @@ namespace Ixlelin.UserPanel
                                         {
                                             _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                             _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                            _Entity.SIGN_CODE = ACCDTBM.SIGN_CODE;
+                                            _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                                         }
                                         else

@@ -69,7 +69,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02207BV.ZZLookup;
 	                _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "APM_DT" ;
                     _UID02207BV.ZZPanels["UID02207B", "lookup"] = _UID02207BV.ZZLookup;
-                    _UID02207BV.ZZPanels["UID02207B", "column"] = _UID02207BV.ZZLookup;
+                    _UID02207BV.ZZPanels["UID02207B", "column"] = _UID02207BV.ZZWebOption;
                 }
             }
             else  if (cDefined_Code  == "PICKUP") 
@@ -244,6 +244,7 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception ex)
             {
+                _UID02207BV.Exceptions.Add(new LogisticException(ZFILE_NAME, ex.Message, ""));
                 ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
