@@ -316,16 +316,14 @@ namespace Ixlelin.UserPanel
 
 		    Dot.StreamObject.Wxf oWxf = new Dot.StreamObject.Wxf();
 		    oWxf.XDeclareStart();
-		    Dot.StreamObject.AttributeMapping cColumn;
-		    foreach (Dot.StreamObject.AttributeMapping cColumn_1 in myZZQLite.AttributeMappings)
+		    foreach (Dot.StreamObject.AttributeMapping cColumn in myZZQLite.AttributeMappings)
 		    {
-			cColumn = cColumn_1;
 			oWxf.XDeclare(cColumn);
 		    }
 		    oWxf.XDeclareFinal();
 
-		    Ixlelin.Framework.ZZCOLUMN cZZ=new Ixlelin.Framework.ZZCOLUMN();
-		    cZZ.Trans=base.Trans;
+		    Ixlelin.Framework.ZZCOLUMN cZZCOLUMN=new Ixlelin.Framework.ZZCOLUMN();
+		    cZZCOLUMN.Trans=base.Trans;
 
 		    string myPK = "";
 		    while (!qrORDER.EOF)
@@ -333,13 +331,12 @@ namespace Ixlelin.UserPanel
 			myPK = "";
 			oWxf.AddNew();
 			int I = 0;
-			foreach (Dot.StreamObject.AttributeMapping cColumn_2 in myZZQLite.AttributeMappings)
+			foreach (Dot.StreamObject.AttributeMapping cColumn in myZZQLite.AttributeMappings)
 			{
-			    cColumn = cColumn_2;
 			    object myValue=qrORDER[I];
 			    oWxf[cColumn.Name] = myValue;
-			    cZZ.getDefault(cColumn.TableName,cColumn.ColumnName);
-			    if (cZZ.PK_COLUMN_BIT == true)
+			    cZZCOLUMN.getDefault(cColumn.TableName,cColumn.ColumnName);
+			    if (cZZCOLUMN.PK_COLUMN_BIT == true)
 			    {
 				if (myPK != "") { myPK += "|"; }
 				myPK += Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(cColumn.ColumnName + "=" + myValue);
@@ -431,16 +428,16 @@ namespace Ixlelin.UserPanel
 			    string[] LookupColumns = LOOKUP_COLUMN_NAME.Split(';');
 			    for (int I1 = 0; I1 < LookupColumns.Length; I1++)
 			    {
-				    string Zxx = LookupColumns[I1];
+				    string cLookupColumn = LookupColumns[I1];
                                     if (objEventArgs.Data.Count > 1)
 				    {
 					Dot.StreamObject.Condition objZCondition;
 					objZCondition=objCondition.NewCondition();
-					objZCondition.Expression(Zxx,LOOKUP_DATA);
+					objZCondition.Expression(cLookupColumn,LOOKUP_DATA);
 				    }
 				    else
 				    {
-					objCondition.Expression(Zxx,LOOKUP_DATA);
+					objCondition.Expression(cLookupColumn,LOOKUP_DATA);
 				    }
 			    }
 			    objRetrieveEntity.OrderBy("APM_DT", IsOrderbyAsc);
@@ -564,7 +561,6 @@ namespace Ixlelin.UserPanel
 		    decimal drf = 0;
 		    decimal crf = 0;
 
-		    decimal val;
 		    Dot.StreamObject.QueryRows qrTransaction = new Dot.StreamObject.QueryRows(base.Trans);
 		    qrTransaction.CommandText = "SELECT * FROM APMDTLM "
 				  + " WHERE APM_NO='" + SqlText(_Entity.APM_NO) + "' ";
@@ -573,13 +569,11 @@ namespace Ixlelin.UserPanel
 		    {
 			if (qrTransaction.getValue("SIGN_CODE") == "D")
 			{
-			    val = System.Math.Abs(qrTransaction.getDecimal("APM_DET_AMT"));
-			    drf = drf + val;
+			    drf = drf + System.Math.Abs(qrTransaction.getDecimal("APM_DET_AMT"));
 			}
 			else
 			{
-			    val = System.Math.Abs(qrTransaction.getDecimal("APM_DET_AMT"));
-			    crf = crf + val;
+			    crf = crf + System.Math.Abs(qrTransaction.getDecimal("APM_DET_AMT"));
 			}
 			qrTransaction.MoveNext();
 		    }
@@ -912,7 +906,7 @@ namespace Ixlelin.UserPanel
                {
                        if (cEntityObject.Verified == true)
                        {
-                               base.Trans.DeleteEntity((Dot.StreamObject.EntityObject)cEntityObject);
+                               base.Trans.DeleteEntity(cEntityObject);
 
 		   decimal drf=0;
 		    decimal crf=0;
