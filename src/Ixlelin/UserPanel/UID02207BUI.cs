@@ -271,7 +271,6 @@ namespace Ixlelin.UserPanel
     public override  void OnInit(System.Web.HttpContext objHttpContext) {
         _UID02207BV.OnInit(objHttpContext);
         this.DbName = _UID02207BV.DbName;    
-        this.DbName = _UID02207BV.DbName;    
         this.ZZEventArgs = _UID02207BV.ZZEventArgs;
 		this.ZZVIEW_STATUS_CODE = _UID02207BV.ZZVIEW_STATUS_CODE;
         _UID02207BM.ZZLOGON_ID = _UID02207BV.ZZLOGON_ID;

@@ -38,7 +38,7 @@ namespace Ixlelin.UserPanel {
 		private WebCaption objAPMDTLM_USTAGE_CODE = new WebCaption();
 		private WebHideBox objDATA_VFS_UXDIR_CODE = new WebHideBox();
 		private WebCaption objAPMDTLM_XUID_CODE = new WebCaption();
-		private List<AComponent> _ZZCDFElect = new List<AComponent>();
+		private List<AComponent> _ZZCDFComponents = new List<AComponent>();
 		public List<LogisticException> Exceptions = new List<LogisticException>();
 
 		/*** declared KeyFields for Save And Update ***/
@@ -473,7 +473,7 @@ namespace Ixlelin.UserPanel {
 				objComponent.NEW_LINE = true;
 				objComponent.NEW_CELL = true;
 				objComponent.LINE_REVEAL = false;
-				_ZZCDFElect.Add(objComponent);
+				_ZZCDFComponents.Add(objComponent);
 				oXForm.AddObject(objComponent);
 			}
 			/*********** Create XForm CDF Components (End) ***********/
@@ -542,7 +542,7 @@ namespace Ixlelin.UserPanel {
 			oXForm.AddXDepend(objXDepend.Depends);
 			oWindow.AddWebForm(oXForm);
 
-			_WebCellsPanel.ZZMUKI_EDITION = IXLELIN_EDITION;
+			_WebCellsPanel.ZZIXLELIN_EDITION = IXLELIN_EDITION;
 			_WebCellsPanel.Name = "Wxf";
 			_WebCellsPanel.UID_CODE = UID_CODE;
 			_WebCellsPanel.USQL_CODE = "QID02207B";

@@ -11,7 +11,7 @@ namespace Ixlelin.Framework.UI
         private ZZQLite _ZZQLite;
         private Wxf _Wxf = new Wxf();
         private int _Page = 1;
-        public string ZZMUKI_EDITION = "";
+        public string ZZIXLELIN_EDITION = "";
         public string Name = "";
         public string UID_CODE = "";
         public string USQL_CODE = "";
