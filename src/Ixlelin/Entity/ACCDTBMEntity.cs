@@ -5,7 +5,7 @@ namespace Ixlelin.Entity
     public class ACCDTBMEntity : EntityObject
     {
 
-        private string _ACC_CODE = ("");
+        private string _ACC_CODE = "";
         [AttributeMapping(TableName = "ACCDTBM", ColumnName = "ACC_CODE")]
         public string ACC_CODE
         {
@@ -16,11 +16,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ACC_CODE = value; ;
+                this._ACC_CODE = value;
             }
         }
 
-        private string _ACC_NAME01 = ("");
+        private string _ACC_NAME01 = "";
         [AttributeMapping(TableName = "ACCDTBM", ColumnName = "ACC_NAME01")]
         public string ACC_NAME01
         {
@@ -31,11 +31,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ACC_NAME01 = value; ;
+                this._ACC_NAME01 = value;
             }
         }
 
-        private string _SIGN_CODE = ("");
+        private string _SIGN_CODE = "";
         [AttributeMapping(TableName = "ACCDTBM", ColumnName = "SIGN_CODE")]
         public string SIGN_CODE
         {
@@ -46,7 +46,7 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._SIGN_CODE = value; ;
+                this._SIGN_CODE = value;
             }
         }
     }

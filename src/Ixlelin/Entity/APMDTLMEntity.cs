@@ -5,7 +5,7 @@ namespace Ixlelin.Entity
     public class APMDTLMEntity : EntityObject
     {
 
-        private string _APM_DT = ("");
+        private string _APM_DT = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_DT")]
         public string APM_DT
         {
@@ -16,11 +16,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_DT = value; ;
+                this._APM_DT = value;
             }
         }
 
-        private string _APM_NO = ("");
+        private string _APM_NO = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_NO")]
         public string APM_NO
         {
@@ -31,11 +31,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_NO = value; ;
+                this._APM_NO = value;
             }
         }
 
-        private int _SERIAL_NO = (0);
+        private int _SERIAL_NO = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "SERIAL_NO")]
         public int SERIAL_NO
         {
@@ -46,11 +46,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._SERIAL_NO = value; ;
+                this._SERIAL_NO = value;
             }
         }
 
-        private string _CCY_CODE = ("");
+        private string _CCY_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "CCY_CODE")]
         public string CCY_CODE
         {
@@ -61,11 +61,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._CCY_CODE = value; ;
+                this._CCY_CODE = value;
             }
         }
 
-        private decimal _XCHG_RATE = (0);
+        private decimal _XCHG_RATE = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "XCHG_RATE")]
         public decimal XCHG_RATE
         {
@@ -76,11 +76,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._XCHG_RATE = value; ;
+                this._XCHG_RATE = value;
             }
         }
 
-        private string _ACC_CODE = ("");
+        private string _ACC_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ACC_CODE")]
         public string ACC_CODE
         {
@@ -91,11 +91,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ACC_CODE = value; ;
+                this._ACC_CODE = value;
             }
         }
 
-        private string _SIGN_CODE = ("");
+        private string _SIGN_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "SIGN_CODE")]
         public string SIGN_CODE
         {
@@ -106,11 +106,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._SIGN_CODE = value; ;
+                this._SIGN_CODE = value;
             }
         }
 
-        private decimal _APM_CCY_AMT = (0);
+        private decimal _APM_CCY_AMT = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_CCY_AMT")]
         public decimal APM_CCY_AMT
         {
@@ -121,11 +121,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_CCY_AMT = value; ;
+                this._APM_CCY_AMT = value;
             }
         }
 
-        private decimal _APM_DET_AMT = (0);
+        private decimal _APM_DET_AMT = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_DET_AMT")]
         public decimal APM_DET_AMT
         {
@@ -136,11 +136,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_DET_AMT = value; ;
+                this._APM_DET_AMT = value;
             }
         }
 
-        private string _APM_RMKS = ("");
+        private string _APM_RMKS = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_RMKS")]
         public string APM_RMKS
         {
@@ -151,11 +151,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_RMKS = value; ;
+                this._APM_RMKS = value;
             }
         }
 
-        private System.DateTime _ZADD_DATE = (System.DateTime.MinValue);
+        private System.DateTime _ZADD_DATE = System.DateTime.MinValue;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZADD_DATE")]
         public System.DateTime ZADD_DATE
         {
@@ -166,11 +166,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZADD_DATE = value; ;
+                this._ZADD_DATE = value;
             }
         }
 
-        private string _ZADD_USER = ("");
+        private string _ZADD_USER = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZADD_USER")]
         public string ZADD_USER
         {
@@ -181,11 +181,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZADD_USER = value; ;
+                this._ZADD_USER = value;
             }
         }
 
-        private System.DateTime _ZCHG_DATE = (System.DateTime.MinValue);
+        private System.DateTime _ZCHG_DATE = System.DateTime.MinValue;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZCHG_DATE")]
         public System.DateTime ZCHG_DATE
         {
@@ -196,11 +196,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZCHG_DATE = value; ;
+                this._ZCHG_DATE = value;
             }
         }
 
-        private string _ZCHG_USER = ("");
+        private string _ZCHG_USER = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZCHG_USER")]
         public string ZCHG_USER
         {
@@ -211,11 +211,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZCHG_USER = value; ;
+                this._ZCHG_USER = value;
             }
         }
 
-        private string _ZSECURITY_CODE1 = ("");
+        private string _ZSECURITY_CODE1 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE1")]
         public string ZSECURITY_CODE1
         {
@@ -226,11 +226,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE1 = value; ;
+                this._ZSECURITY_CODE1 = value;
             }
         }
 
-        private string _ZSECURITY_CODE2 = ("");
+        private string _ZSECURITY_CODE2 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE2")]
         public string ZSECURITY_CODE2
         {
@@ -241,11 +241,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE2 = value; ;
+                this._ZSECURITY_CODE2 = value;
             }
         }
 
-        private string _ZSECURITY_CODE3 = ("");
+        private string _ZSECURITY_CODE3 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE3")]
         public string ZSECURITY_CODE3
         {
@@ -256,11 +256,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE3 = value; ;
+                this._ZSECURITY_CODE3 = value;
             }
         }
 
-        private string _ZSECURITY_CODE4 = ("");
+        private string _ZSECURITY_CODE4 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE4")]
         public string ZSECURITY_CODE4
         {
@@ -271,11 +271,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE4 = value; ;
+                this._ZSECURITY_CODE4 = value;
             }
         }
 
-        private string _ZSECURITY_CODE5 = ("");
+        private string _ZSECURITY_CODE5 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE5")]
         public string ZSECURITY_CODE5
         {
@@ -286,11 +286,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE5 = value; ;
+                this._ZSECURITY_CODE5 = value;
             }
         }
 
-        private string _ZSECURITY_CODE6 = ("");
+        private string _ZSECURITY_CODE6 = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_CODE6")]
         public string ZSECURITY_CODE6
         {
@@ -301,11 +301,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_CODE6 = value; ;
+                this._ZSECURITY_CODE6 = value;
             }
         }
 
-        private int _ZSECURITY_RIGHT = (0);
+        private int _ZSECURITY_RIGHT = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ZSECURITY_RIGHT")]
         public int ZSECURITY_RIGHT
         {
@@ -316,7 +316,7 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ZSECURITY_RIGHT = value; ;
+                this._ZSECURITY_RIGHT = value;
             }
         }
     }

@@ -5,7 +5,7 @@ namespace Ixlelin.Entity
     public class APMHDTMEntity : EntityObject
     {
 
-        private string _APM_NO = ("");
+        private string _APM_NO = "";
         [AttributeMapping(TableName = "APMHDTM", ColumnName = "APM_NO")]
         public string APM_NO
         {
@@ -16,11 +16,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._APM_NO = value; ;
+                this._APM_NO = value;
             }
         }
 
-        private string _ODTP_STATUS = ("");
+        private string _ODTP_STATUS = "";
         [AttributeMapping(TableName = "APMHDTM", ColumnName = "ODTP_STATUS")]
         public string ODTP_STATUS
         {
@@ -31,7 +31,7 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._ODTP_STATUS = value; ;
+                this._ODTP_STATUS = value;
             }
         }
     }

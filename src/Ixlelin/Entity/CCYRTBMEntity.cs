@@ -5,7 +5,7 @@ namespace Ixlelin.Entity
     public class CCYRTBMEntity : EntityObject
     {
 
-        private string _CCY_CODE = ("");
+        private string _CCY_CODE = "";
         [AttributeMapping(TableName = "CCYRTBM", ColumnName = "CCY_CODE")]
         public string CCY_CODE
         {
@@ -16,11 +16,11 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._CCY_CODE = value; ;
+                this._CCY_CODE = value;
             }
         }
 
-        private decimal _XCHG_RATE = (0);
+        private decimal _XCHG_RATE = 0;
         [AttributeMapping(TableName = "CCYRTBM", ColumnName = "XCHG_RATE")]
         public decimal XCHG_RATE
         {
@@ -31,7 +31,7 @@ namespace Ixlelin.Entity
 
             set
             {
-                this._XCHG_RATE = value; ;
+                this._XCHG_RATE = value;
             }
         }
     }

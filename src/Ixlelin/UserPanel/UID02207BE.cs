@@ -8,7 +8,7 @@ namespace Ixlelin.UserPanel
     public class UID02207BE : EntityObject
     {
 
-        private string _APM_NO = ("");
+        private string _APM_NO = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_NO")]
         public string APM_NO
         {
@@ -19,11 +19,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_NO = value; ;
+                this._APM_NO = value;
             }
         }
 
-        private int _SERIAL_NO = (0);
+        private int _SERIAL_NO = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "SERIAL_NO")]
         public int SERIAL_NO
         {
@@ -34,11 +34,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._SERIAL_NO = value; ;
+                this._SERIAL_NO = value;
             }
         }
 
-        private string _APM_DT = ("");
+        private string _APM_DT = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_DT")]
         public string APM_DT
         {
@@ -49,11 +49,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_DT = value; ;
+                this._APM_DT = value;
             }
         }
 
-        private string _CCY_CODE = ("");
+        private string _CCY_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "CCY_CODE")]
         public string CCY_CODE
         {
@@ -64,11 +64,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._CCY_CODE = value; ;
+                this._CCY_CODE = value;
             }
         }
 
-        private decimal _XCHG_RATE = (0);
+        private decimal _XCHG_RATE = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "XCHG_RATE")]
         public decimal XCHG_RATE
         {
@@ -79,11 +79,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._XCHG_RATE = value; ;
+                this._XCHG_RATE = value;
             }
         }
 
-        private string _ACC_CODE = ("");
+        private string _ACC_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "ACC_CODE")]
         public string ACC_CODE
         {
@@ -94,11 +94,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._ACC_CODE = value; ;
+                this._ACC_CODE = value;
             }
         }
 
-        private string _ACC_NAME01 = ("");
+        private string _ACC_NAME01 = "";
         [AttributeMapping(TableName = "VARIABLE", ColumnName = "ACC_NAME01")]
         public string ACC_NAME01
         {
@@ -109,11 +109,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._ACC_NAME01 = value; ;
+                this._ACC_NAME01 = value;
             }
         }
 
-        private string _SIGN_CODE = ("");
+        private string _SIGN_CODE = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "SIGN_CODE")]
         public string SIGN_CODE
         {
@@ -124,11 +124,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._SIGN_CODE = value; ;
+                this._SIGN_CODE = value;
             }
         }
 
-        private decimal _APM_CCY_AMT = (0);
+        private decimal _APM_CCY_AMT = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_CCY_AMT")]
         public decimal APM_CCY_AMT
         {
@@ -139,11 +139,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_CCY_AMT = value; ;
+                this._APM_CCY_AMT = value;
             }
         }
 
-        private decimal _APM_DET_AMT = (0);
+        private decimal _APM_DET_AMT = 0;
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_DET_AMT")]
         public decimal APM_DET_AMT
         {
@@ -154,11 +154,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_DET_AMT = value; ;
+                this._APM_DET_AMT = value;
             }
         }
 
-        private string _APM_RMKS = ("");
+        private string _APM_RMKS = "";
         [AttributeMapping(TableName = "APMDTLM", ColumnName = "APM_RMKS")]
         public string APM_RMKS
         {
@@ -169,11 +169,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_RMKS = value; ;
+                this._APM_RMKS = value;
             }
         }
 
-        private decimal _APM_DR_AMT = (0);
+        private decimal _APM_DR_AMT = 0;
         [AttributeMapping(TableName = "VARIABLE", ColumnName = "APM_DR_AMT")]
         public decimal APM_DR_AMT
         {
@@ -184,11 +184,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_DR_AMT = value; ;
+                this._APM_DR_AMT = value;
             }
         }
 
-        private decimal _APM_CR_AMT = (0);
+        private decimal _APM_CR_AMT = 0;
         [AttributeMapping(TableName = "VARIABLE", ColumnName = "APM_CR_AMT")]
         public decimal APM_CR_AMT
         {
@@ -199,11 +199,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._APM_CR_AMT = value; ;
+                this._APM_CR_AMT = value;
             }
         }
 
-        private decimal _DIFF_DET_AMT = (0);
+        private decimal _DIFF_DET_AMT = 0;
         [AttributeMapping(TableName = "VARIABLE", ColumnName = "DIFF_DET_AMT")]
         public decimal DIFF_DET_AMT
         {
@@ -214,15 +214,15 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._DIFF_DET_AMT = value; ;
+                this._DIFF_DET_AMT = value;
             }
         }
 
         public List<LogisticException> Exceptions = new List<LogisticException>();
-        private string _DATA_ATVT_CODE = ("");
+        private string _DATA_ATVT_CODE = "";
 
 
-        private string _DATA_STATUS_CODE = ("Unproven");
+        private string _DATA_STATUS_CODE = "Unproven";
         public string DATA_STATUS_CODE
         {
             get
@@ -232,7 +232,7 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._DATA_STATUS_CODE = value; ;
+                this._DATA_STATUS_CODE = value;
             }
         }
         public string DATA_ATVT_CODE
@@ -244,10 +244,10 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._DATA_ATVT_CODE = value; ;
+                this._DATA_ATVT_CODE = value;
             }
         }
-        private string _ATVT_CODE = ("");
+        private string _ATVT_CODE = "";
         public string ATVT_CODE
         {
             get
@@ -257,10 +257,10 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._ATVT_CODE = value; ;
+                this._ATVT_CODE = value;
             }
         }
-        private string _P_DATA = ("");
+        private string _P_DATA = "";
         public string P_DATA
         {
             get
@@ -270,7 +270,7 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._P_DATA = value; ;
+                this._P_DATA = value;
             }
         }
         
@@ -284,7 +284,7 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._Wxf = value; ;
+                this._Wxf = value;
             }
         }
 		public string PK_DATA
@@ -294,7 +294,7 @@ namespace Ixlelin.UserPanel
 				return ZZGeneral.Base64Encoder("APM_DT=" + APM_DT );
 			}
 		}
-        private string _USECURITY_CODE1 = ("");
+        private string _USECURITY_CODE1 = "";
         public string USECURITY_CODE1
         {
             get
@@ -304,11 +304,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE1 = value; ;
+                this._USECURITY_CODE1 = value;
             }
         }
 
-        private string _USECURITY_CODE2 = ("");
+        private string _USECURITY_CODE2 = "";
         public string USECURITY_CODE2
         {
             get
@@ -318,11 +318,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE2 = value; ;
+                this._USECURITY_CODE2 = value;
             }
         }
 
-        private string _USECURITY_CODE3 = ("");
+        private string _USECURITY_CODE3 = "";
         public string USECURITY_CODE3
         {
             get
@@ -332,11 +332,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE3 = value; ;
+                this._USECURITY_CODE3 = value;
             }
         }
 
-        private string _USECURITY_CODE4 = ("");
+        private string _USECURITY_CODE4 = "";
         public string USECURITY_CODE4
         {
             get
@@ -346,11 +346,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE4 = value; ;
+                this._USECURITY_CODE4 = value;
             }
         }
 
-        private string _USECURITY_CODE5 = ("");
+        private string _USECURITY_CODE5 = "";
         public string USECURITY_CODE5
         {
             get
@@ -360,11 +360,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE5 = value; ;
+                this._USECURITY_CODE5 = value;
             }
         }
 
-        private string _USECURITY_CODE6 = ("");
+        private string _USECURITY_CODE6 = "";
         public string USECURITY_CODE6
         {
             get
@@ -374,11 +374,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_CODE6 = value; ;
+                this._USECURITY_CODE6 = value;
             }
         }
 
-        private int _USECURITY_RIGHT = (50);
+        private int _USECURITY_RIGHT = 50;
         public int USECURITY_RIGHT
         {
             get
@@ -388,11 +388,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._USECURITY_RIGHT = value; ;
+                this._USECURITY_RIGHT = value;
             }
         }
 
-        private string _UZADD_DATE = ("");
+        private string _UZADD_DATE = "";
         public string UZADD_DATE
         {
             get
@@ -402,11 +402,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._UZADD_DATE = value; ;
+                this._UZADD_DATE = value;
             }
         }
 
-        private string _UZADD_USER = ("");
+        private string _UZADD_USER = "";
         public string UZADD_USER
         {
             get
@@ -416,11 +416,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._UZADD_USER = value; ;
+                this._UZADD_USER = value;
             }
         }
 
-        private string _UZCHG_DATE = ("");
+        private string _UZCHG_DATE = "";
         public string UZCHG_DATE
         {
             get
@@ -430,11 +430,11 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._UZCHG_DATE = value; ;
+                this._UZCHG_DATE = value;
             }
         }
 
-        private string _UZCHG_USER = ("");
+        private string _UZCHG_USER = "";
         public string UZCHG_USER
         {
             get
@@ -444,7 +444,7 @@ namespace Ixlelin.UserPanel
 
             set
             {
-                this._UZCHG_USER = value; ;
+                this._UZCHG_USER = value;
             }
         }
     }
