@@ -546,7 +546,6 @@ namespace Ixlelin.UserPanel
                             {
                                 _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                 _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                             }
                             else
@@ -684,7 +683,6 @@ namespace Ixlelin.UserPanel
                                 {
                                     _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                     _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                    _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                                 }
                                 else
@@ -794,7 +792,6 @@ namespace Ixlelin.UserPanel
                                         {
                                             _Entity.ACC_CODE = ACCDTBM.ACC_CODE;
                                             _Entity.ACC_NAME01 = ACCDTBM.ACC_NAME01;
-                                            _Entity.SIGN_CODE = APMDTLM.SIGN_CODE;
 
                                         }
                                         else
