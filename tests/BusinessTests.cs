@@ -63,6 +63,14 @@ namespace Ixlelin.Tests
             oParams.DecodeBase64 = true;
             oParams.Split();
             Assert.Equal("V0001-0002", oParams["APM_DT"]);
+
+            for (int I = 3; I <= 12; I++)
+            {
+                Db.Line("V0001-" + I.ToString("0000"), "1100", "D", I);
+            }
+            oArgs = new XEventArgs();
+            oArgs.Top = 20;
+            Assert.Equal(12, Db.Run(oLogic => oLogic.Search(oArgs, new UID02207BE())).Wxf.Rows.Count);
         }
 
         [Fact]

@@ -36,6 +36,11 @@ namespace Ixlelin.Tests
             Assert.DoesNotContain(">Save</button>", cHtml);
             Assert.Equal("ZZLOOKUP_ANY_COLUMN", Db.Field(cHtml, "Txt_Quick_Field"));
             Assert.Equal("YES", Db.Field(cHtml, "IsPostBack"));
+
+            cHtml = Db.Page(POST + "ZZEventArgs=RETRIEVE:&Wxf_PAGE=99999999999&Txt_APMDTLM_SERIAL_NO=99999999999");
+
+            Assert.Contains("name=\"Wxf_PAGE\" value=\"1\"", cHtml);
+            Assert.Contains("<td>V0001-0002</td>", cHtml);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Dot.StreamObject
         {
             decimal nValue;
             decimal.TryParse(this[cName], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out nValue);
-            return (int)nValue;
+            return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, nValue));
         }
 
         public bool getBoolean(string cName)

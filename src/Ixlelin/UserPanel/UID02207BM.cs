@@ -310,7 +310,7 @@ namespace Ixlelin.UserPanel
 
 		    Dot.StreamObject.QueryRows qrORDER = new Dot.StreamObject.QueryRows(base.Trans);
 		    qrORDER.CommandText = myZZQLite.SQLStatement;
-		    qrORDER.Top = 10;
+		    qrORDER.Top = cZZSQLStatement.Restrict;
 		    qrORDER.Open();
 
 

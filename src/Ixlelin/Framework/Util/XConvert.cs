@@ -26,7 +26,7 @@ namespace Ixlelin.Framework.Util
 
         public int ToInt(string cValue)
         {
-            return (int)ToDecimal(cValue);
+            return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, ToDecimal(cValue)));
         }
 
         public decimal ToDecimal(string cValue)
